@@ -274,7 +274,12 @@ namespace Guido
 
         private void openDirectoryToolStripMenuItem_Click(object sender, EventArgs e) {
             if (this.lastClickAt != null && this.lastClickAt.IsDirectory) {                
-                System.Diagnostics.Process.Start(this.lastClickAt.FullName);
+                // Mono's shell execute can't open a directory, so there it goes to xdg-open.
+                if (Environment.OSVersion.Platform == PlatformID.Unix) {
+                    System.Diagnostics.Process.Start("xdg-open", "\"" + this.lastClickAt.FullName + "\"");
+                } else {
+                    System.Diagnostics.Process.Start(this.lastClickAt.FullName);
+                }
             }
         }
 
