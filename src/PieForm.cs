@@ -61,8 +61,8 @@ namespace Guido
             // The timer and the worker thread can both reach this method, so it re-enters itself
             // on the UI thread.
             if (this.InvokeRequired) { this.Invoke(new SetTotalSizeDelegate(this.SetTotalSize)); return; }
-            if (this.cbxDrives.SelectedItem != null) {
-                DriveExplorerInfo info = (DriveExplorerInfo)this.cbxDrives.SelectedItem;
+            if (this.pieView.CurrentDriveExplorerInfo != null) {
+                DriveExplorerInfo info = this.pieView.CurrentDriveExplorerInfo;
                 if (info != null && info.Drive != null && info.BaseDirectory != null) {
                     // This is the share of the drive's used space counted so far. For example, a
                     // 500 GB drive with 200 GB free has 300 GB used; after 150 GB are counted the
@@ -202,6 +202,8 @@ namespace Guido
             this.progressBar.Value = this.progressBar.Minimum;
 
             this.exploreThread = new Thread(new ParameterizedThreadStart(this.ExploreDrive));          
+            // A background thread lets the program end when the window is closed during a scan.
+            this.exploreThread.IsBackground = true;
             this.exploreThread.Start(settings);
             this.progressBar.Visible = true;
             this.cbxDrives.Enabled = false;
@@ -321,16 +323,16 @@ namespace Guido
                     if ((di.Attributes & FileAttributes.Directory) != FileAttributes.Directory) {
                         path = Path.GetDirectoryName(path);
                     }
-                    // A drop builds a new custom entry for the view without adding it to the drive
-                    // list.
-                    this.pieView.CurrentDriveExplorerInfo = new DriveExplorerInfo(DriveExplorerInfo.DriveItemType.Custom);
-                    this.pieView.CurrentDriveExplorerInfo.BaseDirectory = new GuidoDirectoryInfo(path);
-                    this.pieView.CurrentDriveExplorerInfo.CurrentDirectory = this.pieView.CurrentDriveExplorerInfo.BaseDirectory;
+                    // A drop builds a new custom entry without adding it to the drive list;
+                    // ChangeDirAsync hands it to the view, or ignores it while a scan runs.
+                    DriveExplorerInfo info = new DriveExplorerInfo(DriveExplorerInfo.DriveItemType.Custom);
+                    info.BaseDirectory = new GuidoDirectoryInfo(path);
+                    info.CurrentDirectory = info.BaseDirectory;
                     // The drive is the root of the dropped path, so used space refers to that
                     // volume.
-                    this.pieView.CurrentDriveExplorerInfo.Drive = new DriveInfo(Path.GetPathRoot(path));
+                    info.Drive = new DriveInfo(Path.GetPathRoot(path));
                     
-                    this.ChangeDirAsync(pieView.CurrentDriveExplorerInfo);
+                    this.ChangeDirAsync(info);
                 }
                 
             }
@@ -457,6 +459,7 @@ namespace Guido
 
                 // Drives that are not ready are drawn with half-transparent text.
                 if (info.Drive != null && !info.Drive.IsReady) {
+                    brush.Dispose();
                     brush = new SolidBrush(Color.FromArgb(128, e.ForeColor));
                 }
 
@@ -464,11 +467,14 @@ namespace Guido
                 // icon.
                 if (info.Type == DriveExplorerInfo.DriveItemType.Custom) {
                     e.Graphics.DrawImageUnscaled(Guido.Properties.Resources.folder, x, y);
+                    f.Dispose();
                     f = new Font(Font, FontStyle.Italic);
                 }
 
                 // The text starts 16 pixels to the right so it clears the icon drawn at x.
                 e.Graphics.DrawString(info.ToString(), f, brush, x + 16, y + 1);
+                f.Dispose();
+                brush.Dispose();
 
                 if (info.Drive != null && info.Type == DriveExplorerInfo.DriveItemType.Drive) {
                     switch (info.Drive.DriveType) {
@@ -532,6 +538,7 @@ namespace Guido
                             case 1: // png
                                 Bitmap p = this.pieView.GetAsImage();
                                 p.Save(sfd.FileName, ImageFormat.Png);
+                                p.Dispose();
                                 break;
                             case 2: // jpg
                                 Bitmap j = this.pieView.GetAsImage();
@@ -541,6 +548,7 @@ namespace Guido
                                 EncoderParameters myEncoderParameters = new EncoderParameters(1);
                                 myEncoderParameters.Param[0] = myEncoderParameter;
                                 j.Save(sfd.FileName, jpgEncoder, myEncoderParameters);                                
+                                j.Dispose();
                                 break;
                             case 3: // xml
                                 XmlSerializer xs = new XmlSerializer(typeof(GuidoDirectoryInfo));

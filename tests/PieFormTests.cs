@@ -320,6 +320,11 @@ namespace Guido.Tests
             for (DateTime end = DateTime.Now.AddSeconds(10); scanned.TotalSize == 0 && DateTime.Now < end; ) {
                 Thread.Sleep(0);
             }
+            // A drop during the scan leaves the running scan and its view alone, and the scan
+            // doesn't keep the program running once the window is closed.
+            Raise(this.Get<Label>("label2"), "OnDragDrop", this.DropOf(Path.Combine(this.root, "a")));
+            Assert.AreSame(scanned, this.View.CurrentDriveExplorerInfo.BaseDirectory);
+            Assert.IsTrue(this.Get<Thread>("exploreThread").IsBackground);
             this.Get<ToolStripStatusLabel>("btnStop").PerformClick();
             this.WaitForScan();
             Assert.IsTrue(this.Get<Panel>("pnlStart").Visible);
