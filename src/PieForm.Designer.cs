@@ -237,7 +237,7 @@ namespace Guido
             this.pnlStart.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
             | System.Windows.Forms.AnchorStyles.Left)
             | System.Windows.Forms.AnchorStyles.Right)));
-            this.pnlStart.BackgroundImage = Guido.Properties.Resources.image2405;
+            this.pnlStart.BackgroundImage = Guido.Properties.Resources.start_background;
             this.pnlStart.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
             this.pnlStart.Controls.Add(this.label2);
             this.pnlStart.Location = new System.Drawing.Point(0, 44);

@@ -119,9 +119,9 @@ namespace Guido.Properties {
         /// <summary>
         ///   Looks up a localized resource of type System.Drawing.Bitmap.
         /// </summary>
-        internal static System.Drawing.Bitmap image2405 {
+        internal static System.Drawing.Bitmap start_background {
             get {
-                object obj = ResourceManager.GetObject("image2405", resourceCulture);
+                object obj = ResourceManager.GetObject("start_background", resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
