@@ -275,9 +275,9 @@ namespace Guido
             this.pieView.Name = "pieView";
             this.pieView.Size = new System.Drawing.Size(433, 361);
             this.pieView.TabIndex = 0;
-            this.pieView.DragOver += new System.Windows.Forms.DragEventHandler(this.pieView1_DragOver);
-            this.pieView.DragDrop += new System.Windows.Forms.DragEventHandler(this.pieView1_DragDrop);
-            this.pieView.GiveFeedback += new System.Windows.Forms.GiveFeedbackEventHandler(this.pieView1_GiveFeedback);
+            this.pieView.DragOver += new System.Windows.Forms.DragEventHandler(this.pieView_DragOver);
+            this.pieView.DragDrop += new System.Windows.Forms.DragEventHandler(this.pieView_DragDrop);
+            this.pieView.GiveFeedback += new System.Windows.Forms.GiveFeedbackEventHandler(this.pieView_GiveFeedback);
             // 
             // PieForm
             // 

@@ -302,17 +302,17 @@ namespace Guido
 
         #region Drag+Drop events
 
-        private void pieView1_GiveFeedback(object sender, GiveFeedbackEventArgs e) {
+        private void pieView_GiveFeedback(object sender, GiveFeedbackEventArgs e) {
             e.UseDefaultCursors = true;
         }
 
-        private void pieView1_DragOver(object sender, DragEventArgs e) {
+        private void pieView_DragOver(object sender, DragEventArgs e) {
             if (e.Data.GetDataPresent(DataFormats.FileDrop)) {
                 e.Effect = DragDropEffects.Copy;                
             }
         }
 
-        private void pieView1_DragDrop(object sender, DragEventArgs e) {            
+        private void pieView_DragDrop(object sender, DragEventArgs e) {            
             if (e.Data.GetDataPresent(DataFormats.FileDrop)) {
                 object data = e.Data.GetData(DataFormats.FileDrop);
                 // Only the first dropped item is used, and a dropped file stands for its
@@ -382,15 +382,15 @@ namespace Guido
         }
 
         private void label2_GiveFeedback(object sender, GiveFeedbackEventArgs e) {
-            pieView1_GiveFeedback(sender, e);
+            pieView_GiveFeedback(sender, e);
         }
 
         private void label2_DragOver(object sender, DragEventArgs e) {
-            pieView1_DragOver(sender, e);
+            pieView_DragOver(sender, e);
         }
 
         private void label2_DragDrop(object sender, DragEventArgs e) {
-            pieView1_DragDrop(sender, e);
+            pieView_DragDrop(sender, e);
         }
 
         private void btnStop_Click(object sender, EventArgs e) {
