@@ -68,7 +68,7 @@ namespace Guido
                     // 500 GB drive with 200 GB free has 300 GB used; after 150 GB are counted the
                     // bar shows 50. The value is capped at 100, the bar's maximum.
                     usedSpace = info.Drive.TotalSize - info.Drive.TotalFreeSpace;
-                    this.progressBar.Value = Math.Min((int)(100 * info.BaseDirectory.TotalSize / usedSpace), 100);
+                    this.progressBar.Value = Math.Min((int)(100 * info.BaseDirectory.TotalSize / usedSpace), this.progressBar.Maximum);
                     this.progressBar.ToolTipText = string.Format("{0}/{1}", FormatSize(info.BaseDirectory.TotalSize), FormatSize(usedSpace));
                 }
             }
@@ -451,8 +451,7 @@ namespace Guido
             if (info != null) {
                 Font f = this.Font.Clone() as Font;
                 Brush brush = new SolidBrush(e.ForeColor);
-                Rectangle r = e.Bounds;
-                int y = r.Top + 1;
+                int y = e.Bounds.Top + 1;
                 int x = e.Bounds.Left + 2;
                 cbxDrives.SuspendLayout();
                 e.DrawBackground();
